@@ -8,7 +8,7 @@ public class GlobalGame {
 	public static bool is_big_fish_games = false;
 	static bool _is_test = false;
 	/// <summary>
-	/// The flag is read from XmlSaver until it becomes true, and after that it stays true without
+	/// The flag is read from Saver until it becomes true, and after that it stays true without
 	/// being read again.
 	/// </summary>
 	public static bool is_test { get {
@@ -16,7 +16,7 @@ public class GlobalGame {
 				return (true);
 			}
 			else {
-				_is_test = XmlSaver.instance.is_test;
+				_is_test = Saver.Instance.is_test;
 				return (_is_test);
 			}
 		}

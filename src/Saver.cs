@@ -26,6 +26,8 @@ public class Saver {
 	string serialized_data = string.Empty;
 	[HideInInspector]
 	public string test = string.Empty;
+	[HideInInspector]
+	public bool is_test = false;
 
 	/// <summary>
 	/// Every construction replaces the shared instance, so the last Saver built is the one Instance
