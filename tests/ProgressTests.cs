@@ -6,7 +6,7 @@ using Xunit;
 
 public class ProgressTests {
 	public ProgressTests() {
-		Scene.New("GlobalMap");
+		TestScene.New("GlobalMap");
 	}
 
 	static string SavePath() {

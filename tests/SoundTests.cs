@@ -8,7 +8,7 @@ public class SoundTests {
 	SoundManager sound_manager;
 
 	public SoundTests() {
-		Scene.New("Logo");
+		TestScene.New("Logo");
 		GameObject sounds = new GameObject("SoundManager");
 		sounds.AddComponent<AudioSource>();
 		sound_manager = sounds.AddComponent<SoundManager>();
@@ -20,7 +20,7 @@ public class SoundTests {
 		GameObject music = new GameObject("MusicManager");
 		music.AddComponent<AudioSource>().clip = new AudioClip(clip_name);
 		MusicManager music_manager = music.AddComponent<MusicManager>();
-		Scene.Frames(0.5f);
+		TestScene.Frames(0.5f);
 		return music_manager;
 	}
 
@@ -55,16 +55,16 @@ public class SoundTests {
 		sound_manager.volume_music = 0.5f;
 		MusicManager music = AddMusic("LogoMusic");
 		Assert.InRange(music.audio_source.volume, 0.3f, 0.49f);
-		Scene.Frames(3);
+		TestScene.Frames(3);
 		Assert.Equal(0.5f, music.audio_source.volume, 0.01f);
 		sound_manager.volume_music = 3f;
-		Scene.Frames(1);
+		TestScene.Frames(1);
 		Assert.Equal(1f, music.audio_source.volume);
 
 		music.Silence(2f);
-		Scene.Frames(1.9f);
+		TestScene.Frames(1.9f);
 		Assert.True(music.audio_source.volume < 0.01f);
-		Scene.Frames(2);
+		TestScene.Frames(2);
 		Assert.Equal(1f, music.audio_source.volume);
 	}
 
@@ -73,7 +73,7 @@ public class SoundTests {
 		SceneManager.LoadScene("GlobalMap");
 		MusicManager music = AddMusic("MapMusic");
 		new GameObject("GlobalMap").AddComponent<GlobalMap>();
-		Scene.Frames(2);
+		TestScene.Frames(2);
 		float left_at = music.audio_source.time;
 
 		SceneManager.LoadScene("Level");

@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>
 /// Sets up what a test reads: a new scene with nothing kept, a fresh data folder and empty prefs.
 /// </summary>
-public static class Scene {
+public static class TestScene {
 	public static void New(string name) {
 		SceneManager.LoadScene(name);
 		if (MusicManager.Instance) Object.Destroy(MusicManager.Instance.gameObject);
