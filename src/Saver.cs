@@ -99,9 +99,14 @@ public class Saver {
 			StreamReader reader = File.OpenText(path);
 			string s = reader.ReadToEnd();
 			reader.Close();
-			s = Decrypt(s);
-			// A decrypted empty string counts as a damaged save, so progress is cleared and the
-			// game restarts from the Logo scene.
+			try {
+				s = Decrypt(s);
+			}
+			catch (System.Exception) {
+				s = string.Empty;
+			}
+			// A save that doesn't decrypt, or decrypts to an empty string, counts as damaged, so
+			// progress is cleared and the game restarts from the Logo scene.
 			if (s == string.Empty) {
 				Clear_and_Restart();
 				return;

@@ -29,9 +29,12 @@ public class ProgressTests {
 		Assert.Equal("GlobalMap", SceneManager.GetActiveScene().name);
 	}
 
-	[Fact]
-	public void DamagedSaveClearsAndRestartsAtLogo() {
-		File.WriteAllText(SavePath(), "");
+	[Theory]
+	[InlineData(0)]
+	[InlineData(10)]
+	public void DamagedSaveClearsAndRestartsAtLogo(int kept_length) {
+		new Saver().Save();
+		File.WriteAllText(SavePath(), File.ReadAllText(SavePath()).Substring(0, kept_length));
 		Assert.Empty(Loaded().vars.stars);
 		Assert.Equal("Logo", SceneManager.GetActiveScene().name);
 	}
