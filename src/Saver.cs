@@ -180,10 +180,8 @@ public class Saver {
 		// encoding.
 		byte[] inputByteArray = Encoding.Unicode.GetBytes (s);
 		DES des = DES.Create ();
-		MemoryStream ms = null;
-		CryptoStream cs = null;
-		ms = new MemoryStream ();
-		cs = new CryptoStream (ms, des.CreateEncryptor (key, iv), CryptoStreamMode.Write);
+		MemoryStream ms = new MemoryStream ();
+		CryptoStream cs = new CryptoStream (ms, des.CreateEncryptor (key, iv), CryptoStreamMode.Write);
 		cs.Write (inputByteArray, 0, inputByteArray.Length);
 		// The final padded block is only written when the stream is flushed, so the output is
 		// complete only after this call.
@@ -196,16 +194,11 @@ public class Saver {
 	{
 		byte[] inputByteArray = Convert.FromBase64String (s);
 		DES des = DES.Create ();
-		MemoryStream ms = null;
-		CryptoStream cs = null;
-		ms = new MemoryStream ();
-		cs = new CryptoStream(ms, des.CreateDecryptor(key, iv), CryptoStreamMode.Write);
+		MemoryStream ms = new MemoryStream ();
+		CryptoStream cs = new CryptoStream(ms, des.CreateDecryptor(key, iv), CryptoStreamMode.Write);
 		cs.Write (inputByteArray, 0, inputByteArray.Length);
 		cs.FlushFinalBlock ();
 		cs.Close ();
-		byte[] decryptedByte = ms.ToArray ();
-		Encoding encoding = Encoding.Unicode;
-		string result = encoding.GetString (decryptedByte);
-		return result;
+		return Encoding.Unicode.GetString (ms.ToArray ());
 	}
 }
